@@ -3,6 +3,7 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger
     using System;
     using System.Diagnostics;
 
+    using DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ConPackUtilities.Interfaces;
     using DRAVEVIO.PCM.PCMInterfaces;
 
     /// <summary>
@@ -13,7 +14,7 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger
     /// is open. If project is closed and reopened (e.g. IED configured elsewhere ->PST transferred to COM) application data version 
     /// is read from product *.dll
     /// </summary>
-    class ApplicationDataVersionProvider
+    class ApplicationDataVersionProvider : IApplicationDataVersionBroker
     {
         /// <summary>
         /// Holds the version for one IED only; setting it for another IED replaces this value, so

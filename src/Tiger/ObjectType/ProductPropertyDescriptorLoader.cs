@@ -3,6 +3,8 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ObjectType
     using System;
     using System.IO;
     using System.Security;
+    using DRAVEVIO.FI.ObjectTypeCommon_2_0;
+    using DRAVEVIO.FI.ObjectTypeCommon_2_0.Support;
     using DRAVEVIO.PCM.Utility.Exceptions;
     using DRAVEVIO.PCM.Utility.Logging;
     using Microsoft.Win32;
