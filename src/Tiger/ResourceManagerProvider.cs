@@ -215,12 +215,13 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger
 
         private string _askIEDVersionFromUser(IPCMNavigatorStructureObject nso)
         {
-            AppDesignSelection appDesignSelection = new AppDesignSelection(nso);
-
-            // The dialog result is ignored; whatever the selection returns is used, even if it is
-            // empty.
-            appDesignSelection.ShowDialog();
-            return appDesignSelection.GetSelectedApplicationDesign();
+            using (AppDesignSelection appDesignSelection = new AppDesignSelection(nso))
+            {
+                // The dialog result is ignored; whatever the selection returns is used, even if it is
+                // empty.
+                appDesignSelection.ShowDialog();
+                return appDesignSelection.GetSelectedApplicationDesign();
+            }
         }
 
         private bool _isSCLImport(IPCMNavigatorStructureObject nso)

@@ -163,13 +163,17 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ObjectType
             {
                 // In 64 bit OS, Connpack 61850 regestiry path located at below Wow6432Node path. Changes 
                 // related to the registry update is done in this method to handle both (32 and 64 bit OS)
-                RegistryKey localMachine = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, readRegistryView);
-                if (localMachine != null)
+                using (RegistryKey localMachine = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, readRegistryView))
                 {
-                    RegistryKey ddFilesRegistryKey = localMachine.OpenSubKey(KeyPath);
-                    if (ddFilesRegistryKey != null)
+                    if (localMachine != null)
                     {
-                        readValue = ddFilesRegistryKey.GetValue(KeyName);
+                        using (RegistryKey ddFilesRegistryKey = localMachine.OpenSubKey(KeyPath))
+                        {
+                            if (ddFilesRegistryKey != null)
+                            {
+                                readValue = ddFilesRegistryKey.GetValue(KeyName);
+                            }
+                        }
                     }
                 }
             }
