@@ -11,10 +11,10 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ObjectType
         /// This field initializer loads the property descriptor, so constructing a PropertyHandler
         /// throws if the pdd library is missing.
         /// </summary>
-        private string tigType = ProductPropertyDescriptorLoader.IedType;
-        private string revisionTig = ProductPropertyDescriptorLoader.DefaultRevision();
-        private string orderCodeTiger = string.Empty;
-        private string productTypeCodeTiger = string.Empty;
+        private string iedType = ProductPropertyDescriptorLoader.IedType;
+        private string revision = ProductPropertyDescriptorLoader.DefaultRevision();
+        private string orderCode = string.Empty;
+        private string productTypeCode = string.Empty;
 
         [GlobalizedProperty("PrLbl_IEDType", Table = "Dyn_TigerObject.resx")]
         [LocalizableCategory("CaLbl_Hardware")]
@@ -23,12 +23,12 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ObjectType
         {
             get
             {
-                return this.tigType;
+                return this.iedType;
             }
 
             set
             {
-                this.tigType = value;
+                this.iedType = value;
             }
         }
 
@@ -39,12 +39,12 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ObjectType
         {
             get
             {
-                return this.revisionTig;
+                return this.revision;
             }
 
             set
             {
-                this.revisionTig = value;
+                this.revision = value;
             }
         }
 
@@ -55,12 +55,12 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ObjectType
         {
             get
             {
-                return this.orderCodeTiger;
+                return this.orderCode;
             }
 
             set
             {
-                this.orderCodeTiger = value;
+                this.orderCode = value;
             }
         }
 
@@ -72,12 +72,12 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ObjectType
         {
             get
             {
-                return this.productTypeCodeTiger;
+                return this.productTypeCode;
             }
 
             set
             {
-                this.productTypeCodeTiger = value;
+                this.productTypeCode = value;
             }
         }
 
