@@ -27,7 +27,7 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger
 
         private string _applicationResourceDir;
 
-        private Terminology? _currentTerminoly;
+        private Terminology? _currentTerminology;
 
         private string _currentIedVersion;
 
@@ -154,7 +154,7 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger
                 return;
             }
 
-            _currentTerminoly = selectedCulture.Terminology;
+            _currentTerminology = selectedCulture.Terminology;
         }
 
         private void InitializeResourcesManagerDirectory(IPCMNavigatorStructureObject nso)
@@ -283,7 +283,7 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger
             string connPackVersion = GetConnPackVersion(nso);
             // A null culture never forces a reload on its own; a version change, including one to
             // or from null, always does.
-            if ((selectedCulture != null && _currentTerminoly != selectedCulture.Terminology) ||
+            if ((selectedCulture != null && _currentTerminology != selectedCulture.Terminology) ||
                 connPackVersion != _currentIedVersion)
             {
                 return true;
