@@ -154,7 +154,7 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ObjectType
         /// <param name="keyPath">A connpack registry path</param> 
         /// <param name="keyName">The KeyName is a specific key value in the connpack registry location</param>
         /// <returns>The value, where the DRAVEVIO Connpack is installed</returns>
-        private static object ReadRegistryValueForConnpack(string KeyPath, string KeyName, RegistryView readRegistryView)
+        private static object ReadRegistryValueForConnpack(string keyPath, string keyName, RegistryView readRegistryView)
         {
             // Every listed failure gives null, which callers treat as "not found" and which leads
             // them to try the other registry view.
@@ -167,11 +167,11 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ObjectType
                 {
                     if (localMachine != null)
                     {
-                        using (RegistryKey ddFilesRegistryKey = localMachine.OpenSubKey(KeyPath))
+                        using (RegistryKey connpackRegistryKey = localMachine.OpenSubKey(keyPath))
                         {
-                            if (ddFilesRegistryKey != null)
+                            if (connpackRegistryKey != null)
                             {
-                                readValue = ddFilesRegistryKey.GetValue(KeyName);
+                                readValue = connpackRegistryKey.GetValue(keyName);
                             }
                         }
                     }
