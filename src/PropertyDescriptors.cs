@@ -20,9 +20,6 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
         /// </summary>
         new public const string IedType = "REM611";
 
-        
-        private static string buildTest = null;
-
         /// <summary>
         /// One shared instance serves the static DefaultType and DefaultRevision getters, which
         /// cannot call the instance methods GetDefaultType and GetDefaultRevision directly.

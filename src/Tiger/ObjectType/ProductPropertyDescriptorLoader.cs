@@ -96,11 +96,11 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ObjectType
                     // including an empty one, counts as non-production.
                     if (productStatus.Equals("PRODUCTION", StringComparison.OrdinalIgnoreCase))
                     {
-                        ProductionStatusKeyValue = (true);
+                        ProductionStatusKeyValue = true;
                     }
                     else
                     {
-                        ProductionStatusKeyValue = (false);
+                        ProductionStatusKeyValue = false;
                     }
 
                     result = (bool)ProductionStatusKeyValue;
