@@ -16,7 +16,7 @@ namespace Example
 
     /// <summary>
     /// Plays the host: builds a project tree of an IED and a function below it, loads the object type
-    /// for them and prints what it gives for each job.
+    /// for them and prints what it gives.
     /// </summary>
     internal static class Program
     {
